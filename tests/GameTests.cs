@@ -349,6 +349,7 @@ public class GameTests : IDisposable
 		Program.Command("wait 1");
 		Assert.Equal(1, Count("Ad banner banner-unit-id (320x50, Top): hidden"));
 		Assert.Equal(1, Count("Ad interstitial interstitial-unit-id: shown"));
+		Clear();
 		AdmobAdds.Hide_Interstitial();
 		Program.Command("wait 1");
 		Assert.Equal(1, Count("Ad interstitial interstitial-unit-id: destroyed"));

@@ -17,6 +17,9 @@ public class AdmobAdds : MonoBehaviour {
 
 	private void _LoadBanner()
 	{
+		if (bannerView != null) {
+			bannerView.Destroy();
+		}
 		bannerView = new BannerView(BannerID, AdSize.Banner, AdPosition.Top);
 		
 		AdRequest request = new AdRequest.Builder().Build();
@@ -24,6 +27,9 @@ public class AdmobAdds : MonoBehaviour {
 	}
 	
 	private void _LoadInterstitial() {
+		if (interstitial != null) {
+			interstitial.Destroy();
+		}
 		interstitial = new InterstitialAd(InterstitialID);
 		
 		AdRequest request = new AdRequest.Builder().Build();
@@ -41,18 +47,19 @@ public class AdmobAdds : MonoBehaviour {
 		}
 		
 		if (GameOver_Interstitial) {
-			// This check runs every frame while the flag is set, and nothing here clears the flag.
+			// This check runs every frame while the flag is set; showing the ad clears the flag.
 			if (interstitial.IsLoaded()) {
+				GameOver_Interstitial = false;
 				Load_Interstitial();
 			}
 		}
 	}
 	
 	public static void Load_Interstitial() {
+		interstitial.Show();
+		
 		AdRequest request = new AdRequest.Builder().Build();
 		interstitial.LoadAd(request);
-		
-		interstitial.Show();
 	}
 	
 	public static void Load_Banner()

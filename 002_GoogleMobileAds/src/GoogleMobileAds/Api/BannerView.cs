@@ -7,7 +7,7 @@ namespace GoogleMobileAds.Api
         private IGoogleMobileAdsBannerClient client;
 
         /// <summary>
-        /// Creates the banner on the platform's ad client; it is loaded, shown and hidden through it.
+        /// Creates the banner on the platform's ad client; it is loaded, shown, hidden and destroyed through it.
         /// </summary>
         public BannerView(string adUnitId, AdSize adSize, AdPosition position)
         {
@@ -28,6 +28,11 @@ namespace GoogleMobileAds.Api
         public void Hide()
         {
             client.HideBannerView();
+        }
+
+        public void Destroy()
+        {
+            client.DestroyBannerView();
         }
     }
 }

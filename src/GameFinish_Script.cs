@@ -10,17 +10,6 @@ public class GameFinish_Script : MonoBehaviour
 	
 	private SettingsGame eObject;
 	private bool Adbool;
-        
-#region Factory
-    public GameFinish_Script()
-    {
-    }
-
-    static GameFinish_Script()
-    {
-    }
-
-#endregion
 
 	public virtual void Start()
 	{

@@ -14,10 +14,6 @@ public class GameOver : MonoBehaviour
 	private ManagerMusic myMusicManager;
 	private SettingsGame eObject;
 	private String timeLimitText;
-	
-	public GameOver()
-	{
-	}
 
 	public virtual void Start()
 	{
@@ -187,9 +183,5 @@ public class GameOver : MonoBehaviour
 		{
 			print("----- GameOver - should not run -----");
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -13,19 +13,6 @@ public class GameStart_Script : MonoBehaviour
 	private SettingsGame eObject;
 	[NonSerialized]        
     public static bool startGame;
-
-
-#region Factory
-
-    public GameStart_Script()
-    {
-    }
-
-    static GameStart_Script()
-    {
-    }
-
-#endregion
 	
 	public virtual void Start()
 	{

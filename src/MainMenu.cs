@@ -85,8 +85,4 @@ public class MainMenu : MonoBehaviour
 			soundValue = sndBool;
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

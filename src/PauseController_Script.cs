@@ -16,14 +16,12 @@ public class PauseController_Script : MonoBehaviour
 	private bool Adbool;
 	
 	private int iAdSpace;
-        
-#region Factory
+
     public PauseController_Script()
     {
 		// Pixel offset that pushes the pause button down.
 		iAdSpace = 30;
     }
-#endregion
 
 	public virtual void Start()
 	{

@@ -59,11 +59,11 @@ public class GameFinish_Script : MonoBehaviour
 	public virtual void GiveStarsForThisLevel(int level)
 	{
 		// Levels cycle through 1–30. Level 31 gives 1 and level 30 gives 30.
-		int performanceLimit = ((int)(level % 30 == 0 ? 30 : level % 30));
+		int performanceLimit = level % 30 == 0 ? 30 : level % 30;
 		// Later levels get less time. For example, 1 gives 300 - 3.5 = 296, and 30 gives 300 - 105
 		// = 195.
-		int totalTime = ((int)(300f - performanceLimit * 3.5f));
-		int timeRemaining = ((int)(totalTime - Timer_Script.timeLimit));
+		int totalTime = (int)(300f - performanceLimit * 3.5f);
+		int timeRemaining = (int)(totalTime - Timer_Script.timeLimit);
 		
 		print("GameFinish_Script - TotalTime: " + totalTime + "  Time: " + Timer_Script.timeLimit);
 		
@@ -76,7 +76,7 @@ public class GameFinish_Script : MonoBehaviour
 		
 		// countHurdleCollision is added as-is. It starts at 25 at level start and fills the
 		// 25-point hurdle share.
-		int performanceThisLevel = ((int)(performancePackage + performanceTime + PlayerCar_Script.countHurdleCollision));
+		int performanceThisLevel = (int)(performancePackage + performanceTime + PlayerCar_Script.countHurdleCollision);
 		
 		eObject.SendMessage("SetThisLevelPerformance", performanceThisLevel);
 		

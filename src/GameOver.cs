@@ -115,8 +115,7 @@ public class GameOver : MonoBehaviour
 	/// </summary>
 	public virtual void StarsOnThisPerformance(int stars)
 	{
-		int starCount = (stars);
-		if (starCount == 3)
+		if (stars == 3)
 		{
 			// Taller screens use height/1.55 rather than height/1.6, which puts the row lower. At
 			// 1080 px the row is at about 697 rather than 675. The stars are square, width/10 per
@@ -134,7 +133,7 @@ public class GameOver : MonoBehaviour
 				GUI.Toggle(new Rect((Screen.width / 2.25f) + (Screen.width / 9.5f), Screen.height / 1.6f, Screen.width / 10, Screen.width / 10), true, string.Empty, GUI.skin.GetStyle("btnStar"));
 			}
 		}
-		else if (starCount == 2)
+		else if (stars == 2)
 		{
 			if (Screen.height > 868)
 			{
@@ -149,7 +148,7 @@ public class GameOver : MonoBehaviour
 				GUI.Toggle(new Rect((Screen.width / 2.25f) + (Screen.width / 9.5f), Screen.height / 1.6f, Screen.width / 10, Screen.width / 10), false, string.Empty, GUI.skin.GetStyle("btnStar"));
 			}
 		}
-		else if (starCount == 1)
+		else if (stars == 1)
 		{
 			if (Screen.height > 868)
 			{
@@ -164,7 +163,7 @@ public class GameOver : MonoBehaviour
 				GUI.Toggle(new Rect((Screen.width / 2.25f) + (Screen.width / 9.5f), Screen.height / 1.6f, Screen.width / 10, Screen.width / 10), false, string.Empty, GUI.skin.GetStyle("btnStar"));
 			}
 		}
-		else if (starCount == 0)
+		else if (stars == 0)
 		{
 			if (Screen.height > 868)
 			{

@@ -49,8 +49,8 @@ public class GameStart_Script : MonoBehaviour
 		
 		// Sizes scale with screen width using integer division. For example, 1280 gives 42 for
 		// labels and 36 for buttons.
-		GUI.skin.label.fontSize = ((int)(Screen.width / 30));
-		GUI.skin.button.fontSize = ((int)(Screen.width / 35));
+		GUI.skin.label.fontSize = Screen.width / 30;
+		GUI.skin.button.fontSize = Screen.width / 35;
 		
 		if (!startGame)
 		{

@@ -41,7 +41,6 @@ public class MainMenu : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		bool tmpBool = true;
 		GUI.skin = mainSkin;
 		GUI.skin.GetStyle("HeadingTextFont").fontSize = Screen.width / 16;
 		GUI.skin.GetStyle("NormalTextFont").fontSize = Screen.width / 24;
@@ -64,9 +63,8 @@ public class MainMenu : MonoBehaviour
 		bool sndBool = GUI.Toggle(new Rect(Screen.width / 3.65f, Screen.height / 1.22f, Screen.width / 9, Screen.width / 15), soundValue, string.Empty);
 		if (sndBool != soundValue)
 		{
-			// tmpBool is always true, so this branch means sound was just turned on. SetIsSound
-			// takes 1 for on and 0 for off.
-			if (sndBool == tmpBool)
+			// This branch means sound was just turned on. SetIsSound takes 1 for on and 0 for off.
+			if (sndBool)
 			{
 				print("Sound: " + !soundValue);
 				eObject.SendMessage("SetIsSound", 1);

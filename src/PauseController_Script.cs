@@ -35,22 +35,19 @@ public class PauseController_Script : MonoBehaviour
 	
 	public virtual void OnGUI()
 	{
-		bool b_Destroy = true;
-		
 		GUI.skin = mainSkin;
 		
-		GUI.skin.GetStyle("HeadingTextFont").fontSize = ((int)(Screen.width / 16));
-		GUI.skin.GetStyle("NormalTextFont").fontSize = ((int)(Screen.width / 24));
+		GUI.skin.GetStyle("HeadingTextFont").fontSize = Screen.width / 16;
+		GUI.skin.GetStyle("NormalTextFont").fontSize = Screen.width / 24;
 		GUI.skin.label.fontSize = GUI.skin.GetStyle("NormalTextFont").fontSize;
-		GUI.skin.button.fontSize = ((int)(Screen.width / 35));
+		GUI.skin.button.fontSize = Screen.width / 35;
 		
 		if (GameStart_Script.startGame)
 		{
 			if (this.paused)
 			{
-				// b_Destroy is always true, so the ad shows once per pause. Adbool is re-armed
-				// only on resume.
-				if(Adbool == b_Destroy)
+				// The ad shows once per pause. Adbool is re-armed only on resume.
+				if(Adbool)
 				{
 					HZInterstitialAd.show(string.Empty);
 					Adbool = false;

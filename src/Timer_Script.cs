@@ -11,8 +11,8 @@ public class Timer_Script : MonoBehaviour
 	public virtual void Start()
 	{
 		// The level's time, as GameFinish_Script.GiveStarsForThisLevel computes totalTime.
-		int performanceLimit = ((int)(SettingsGame.GetGameLevel() % 30 == 0 ? 30 : SettingsGame.GetGameLevel() % 30));
-		timeLimit = ((int)(300f - performanceLimit * 3.5f));
+		int performanceLimit = SettingsGame.GetGameLevel() % 30 == 0 ? 30 : SettingsGame.GetGameLevel() % 30;
+		timeLimit = (int)(300f - performanceLimit * 3.5f);
 	}
 
 	public virtual void Update()

@@ -8,13 +8,13 @@ public class GameFinish_Script : MonoBehaviour
 	[NonSerialized]
 	public static bool gameFinished;
 	
-	private SettingsGame eObject;
+	private SettingsGame settingsGame;
 	private bool Adbool;
 
 	public virtual void Start()
 	{
 		Adbool = true;
-		eObject = (SettingsGame)UnityEngine.Object.FindObjectOfType(typeof(SettingsGame));
+		settingsGame = (SettingsGame)UnityEngine.Object.FindObjectOfType(typeof(SettingsGame));
 	}
 	
 	public virtual void Update()
@@ -28,7 +28,7 @@ public class GameFinish_Script : MonoBehaviour
 			// package arrived. Result state 1 ends the level without stars.
 			if (PlayerCar_Script.packageBarWidth < 250)
 			{
-				eObject.SendMessage("SetGameOverState", 1);
+				settingsGame.SendMessage("SetGameOverState", 1);
 			}
 			else
 			{
@@ -36,12 +36,12 @@ public class GameFinish_Script : MonoBehaviour
 				// timer has not gone below zero.
 				if (Timer_Script.timeLimit >= 0)
 				{
-					eObject.SendMessage("SetGameOverState", 3);
+					settingsGame.SendMessage("SetGameOverState", 3);
 					GiveStarsForThisLevel(SettingsGame.GetGameLevel());
 				}
 				else
 				{
-					eObject.SendMessage("SetGameOverState", 2);
+					settingsGame.SendMessage("SetGameOverState", 2);
 				}
 			}
 			
@@ -67,7 +67,7 @@ public class GameFinish_Script : MonoBehaviour
 		
 		print("GameFinish_Script - TotalTime: " + totalTime + "  Time: " + Timer_Script.timeLimit);
 		
-		eObject.SendMessage("SetThisLevelTimeRemaining", timeRemaining);
+		settingsGame.SendMessage("SetThisLevelTimeRemaining", timeRemaining);
 		
 		float performancePackage = PlayerCar_Script.packageBarWidth / 500 * 50;		
 		float performanceTime = Timer_Script.timeLimit / totalTime * 25;
@@ -78,28 +78,28 @@ public class GameFinish_Script : MonoBehaviour
 		// 25-point hurdle share.
 		int performanceThisLevel = (int)(performancePackage + performanceTime + PlayerCar_Script.countHurdleCollision);
 		
-		eObject.SendMessage("SetThisLevelPerformance", performanceThisLevel);
+		settingsGame.SendMessage("SetThisLevelPerformance", performanceThisLevel);
 		
 		// 75 or more gives three stars, 50–74 gives two, 25–49 gives one, and anything lower gives
 		// none.
 		if (performanceThisLevel >= 75)
 		{
-			eObject.SendMessage("SetThisLevelStars", 3);
+			settingsGame.SendMessage("SetThisLevelStars", 3);
 			StarsOnThisPerformance(3, level);
 		}
 		else if (50 <= performanceThisLevel && performanceThisLevel < 75)
 		{
-			eObject.SendMessage("SetThisLevelStars", 2);
+			settingsGame.SendMessage("SetThisLevelStars", 2);
 			StarsOnThisPerformance(2, level);
 		}
 		else if (25 <= performanceThisLevel && performanceThisLevel < 50)
 		{
-			eObject.SendMessage("SetThisLevelStars", 1);
+			settingsGame.SendMessage("SetThisLevelStars", 1);
 			StarsOnThisPerformance(1, level);
 		}
 		else
 		{
-			eObject.SendMessage("SetThisLevelStars", 0);
+			settingsGame.SendMessage("SetThisLevelStars", 0);
 		}
 	}
 	

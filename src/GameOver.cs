@@ -12,14 +12,14 @@ public class GameOver : MonoBehaviour
 	public Font textFont;
 	private ManagerSound mySoundManager;
 	private ManagerMusic myMusicManager;
-	private SettingsGame eObject;
+	private SettingsGame settingsGame;
 	private String timeLimitText;
 
 	public virtual void Start()
 	{
 		myMusicManager = (ManagerMusic)UnityEngine.Object.FindObjectOfType(typeof(ManagerMusic));
 		mySoundManager = (ManagerSound)UnityEngine.Object.FindObjectOfType(typeof(ManagerSound));
-		eObject = (SettingsGame)UnityEngine.Object.FindObjectOfType(typeof(SettingsGame));
+		settingsGame = (SettingsGame)UnityEngine.Object.FindObjectOfType(typeof(SettingsGame));
 		// SendMessage needs a ManagerMusic in the scene; a missing one makes this line throw.
 		myMusicManager.SendMessage("ChangeBgMusic", 1);
 		print("GameOver - TimeRemaining: " + SettingsGame.GetThisLevelTimeRemaining());
@@ -28,7 +28,7 @@ public class GameOver : MonoBehaviour
 		// finishing level 30 unlocks nothing.
 		if (SettingsGame.GetGameOverState() == 3 && SettingsGame.GetGameLevelsUnlocked() < SettingsGame.GetGameLevel() + 1 && SettingsGame.GetGameLevel() < 30)
 		{
-			eObject.SendMessage("SetGameLevelsUnlocked", SettingsGame.GetGameLevel() + 1);
+			settingsGame.SendMessage("SetGameLevelsUnlocked", SettingsGame.GetGameLevel() + 1);
 			// SendMessage runs the receiver immediately, so this getter is read after
 			// SetGameLevelsUnlocked has run.
 			ReadWriteFile.NewlyUnlockedLineNumber(SettingsGame.GetGameLevelsUnlocked());
@@ -92,7 +92,7 @@ public class GameOver : MonoBehaviour
 			mySoundManager.SendMessage("BtnClickSoundPlay");
 			// Clear the end state before reloading gameplay so the next round does not start as
 			// already ended.
-			eObject.SendMessage("SetGameOverState", 0);
+			settingsGame.SendMessage("SetGameOverState", 0);
 			Application.LoadLevel("GamePlayScene");
 		}
 		// Next appears only for a completed level.
@@ -101,9 +101,9 @@ public class GameOver : MonoBehaviour
 			if (GUI.Button(new Rect(Screen.width - (Screen.width / 5.4f), Screen.height / 1.25f, Screen.width / 5.5f, Screen.height / 9.5f), string.Empty, GUI.skin.GetStyle("btnNext")))
 			{
 				mySoundManager.SendMessage("BtnClickSoundPlay");
-				eObject.SendMessage("SetGameOverState", 0);
+				settingsGame.SendMessage("SetGameOverState", 0);
 				// Advance the level before loading so the gameplay scene picks up the new number.
-				eObject.SendMessage("SetGameLevel", SettingsGame.GetGameLevel() + 1);
+				settingsGame.SendMessage("SetGameLevel", SettingsGame.GetGameLevel() + 1);
 				Application.LoadLevel("GamePlayScene");
 			}
 		}

@@ -10,7 +10,7 @@ public class GameStart_Script : MonoBehaviour
 	public Font textFont;
 	
 	private ManagerMusic myMusicManager;
-	private SettingsGame eObject;
+	private SettingsGame settingsGame;
 	[NonSerialized]        
     public static bool startGame;
 	
@@ -31,11 +31,11 @@ public class GameStart_Script : MonoBehaviour
 		myMusicManager = (ManagerMusic)UnityEngine.Object.FindObjectOfType(typeof(ManagerMusic));
 		myMusicManager.SendMessage("ChangeBgMusic", 2);
 		
-		eObject = (SettingsGame)UnityEngine.Object.FindObjectOfType(typeof(SettingsGame));
-		eObject.SendMessage("SetGameOverState", 0);
-		eObject.SendMessage("SetThisLevelPerformance", 0);
-		eObject.SendMessage("SetThisLevelTimeRemaining", 0);
-		eObject.SendMessage("SetThisLevelStars", 0);
+		settingsGame = (SettingsGame)UnityEngine.Object.FindObjectOfType(typeof(SettingsGame));
+		settingsGame.SendMessage("SetGameOverState", 0);
+		settingsGame.SendMessage("SetThisLevelPerformance", 0);
+		settingsGame.SendMessage("SetThisLevelTimeRemaining", 0);
+		settingsGame.SendMessage("SetThisLevelStars", 0);
 		
 		// While false, the instructions are drawn, and PauseController_Script hides its pause
 		// button.

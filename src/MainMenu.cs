@@ -10,7 +10,7 @@ public class MainMenu : MonoBehaviour
 	public GUIStyle exitButtonStyle;
 	public ManagerSound mySoundManager;
 	public ManagerMusic myMusicManager;
-	private SettingsGame eObject;
+	private SettingsGame settingsGame;
 	private bool soundValue;
 	
 	public MainMenu()
@@ -20,7 +20,7 @@ public class MainMenu : MonoBehaviour
 	
 	public virtual System.Collections.IEnumerator Start()
 	{
-		eObject = (SettingsGame)UnityEngine.Object.FindObjectOfType(typeof(SettingsGame));
+		settingsGame = (SettingsGame)UnityEngine.Object.FindObjectOfType(typeof(SettingsGame));
 		soundValue = SettingsGame.GetIsSound();
 		// Resuming one frame later means other objects in the scene have already run their Start.
 		yield return null;
@@ -67,7 +67,7 @@ public class MainMenu : MonoBehaviour
 			if (sndBool)
 			{
 				print("Sound: " + !soundValue);
-				eObject.SendMessage("SetIsSound", 1);
+				settingsGame.SendMessage("SetIsSound", 1);
 				print("MM_Sound Enabled: " + SettingsGame.GetIsSound());
 				myMusicManager.SendMessage("PlayBgMusic");
 				mySoundManager.SendMessage("BtnClickSoundPlay");
@@ -75,7 +75,7 @@ public class MainMenu : MonoBehaviour
 			else
 			{
 				print("Sound: " + !soundValue);
-				eObject.SendMessage("SetIsSound", 0);
+				settingsGame.SendMessage("SetIsSound", 0);
 				print("MM_Sound Disabled: " + SettingsGame.GetIsSound());
 				myMusicManager.SendMessage("StopBgMusic");
 				mySoundManager.SendMessage("BtnClickSoundPlay");

@@ -8,7 +8,7 @@ public class Program
 {
 	public const float FrameTime = 0.02f;
 
-	// The scenes of shared/JOBS.md, with their objects and inspector fields. Art is a blank
+	// The game's scenes, with their objects and inspector fields. Art is a blank
 	// placeholder with a name.
 	public static void RegisterScenes()
 	{
@@ -86,7 +86,7 @@ public class Program
 		RunFrames(3);
 	}
 
-	// Plays one command of shared/JOBS.md; false on quit.
+	// Plays one command (see README.md); false on quit.
 	public static bool Command(string line)
 	{
 		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
